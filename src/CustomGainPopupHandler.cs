@@ -298,6 +298,7 @@ public class CustomGainPopupHandler : MonoBehaviour, IHandlerBase, IPopupWnd
             return;
 
         onClicked = true;
+        Scene.ClosePopup();
     }
 
     // COIN BLOW UP

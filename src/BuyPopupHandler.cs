@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BuyPopupHandler : MonoBehaviour
+{
+    public static bool IsSceduled = false;
+}

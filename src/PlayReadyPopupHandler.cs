@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayReadyPopupHandler : MonoBehaviour
+{
+    public static bool IsSceduled = false;
+}
