@@ -101,7 +101,8 @@ public class PopupTests
         PurchaseDonePopupHandler done = Open<PurchaseDonePopupHandler>("PurchaseDonePopup", new PDParam(ITEM_TYPE.HAMMER, type));
         Assert.Equal(header, done.txtHeader.text);
         Assert.Equal(count != null, done.txtCount.gameObject.activeSelf);
-        Assert.Equal(count ?? done.txtCount.text, done.txtCount.text);
+        if (count != null)
+            Assert.Equal(count, done.txtCount.text);
         Assert.Equal("HAMMER", done.itemName.text);
         Assert.Equal(type == PD_TYPE.UNLOCK ? "YOU HAVE UNLOCKED A NEW BOOSTER\nTRY TO USE NEW ITEM!" : "BREAKS ONE JEWEL.", done.itemDesc1.text);
         Assert.Equal("buy_item_hammer", done.icon.spriteName);

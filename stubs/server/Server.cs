@@ -55,8 +55,9 @@ public class Server
             {
                 context = listener.GetContext();
             }
-            catch (HttpListenerException)
+            catch (Exception)
             {
+                // closed
                 return;
             }
             byte[] body = Encoding.UTF8.GetBytes(Answer(context.Request, context.Response) ?? "");
