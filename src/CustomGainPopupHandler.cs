@@ -31,7 +31,7 @@ public class CustomGainPopupHandler : MonoBehaviour, IHandlerBase, IPopupWnd
     // layer-2 object
     public GameObject meshObj;
 
-    private VideoAd vadInst;
+    private static VideoAd vadInst;
 
     public Camera cam;
     
@@ -119,7 +119,7 @@ public class CustomGainPopupHandler : MonoBehaviour, IHandlerBase, IPopupWnd
 
     /// <summary>
     /// Static, so the video ad is created only by the first instance in a session; later instances
-    /// keep vadInst null.
+    /// share it through the static vadInst.
     /// </summary>
     private static bool sessionOne = false;
 
@@ -287,9 +287,6 @@ public class CustomGainPopupHandler : MonoBehaviour, IHandlerBase, IPopupWnd
             StartCoroutine(CoinBlow());
             return;
         }
-
-        // Reached only by the MOVIE branch, so the popup is closed here after Show returns.
-        Scene.ClosePopup();
     }
 
     private void OnEscape()

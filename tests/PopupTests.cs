@@ -56,12 +56,21 @@ public class PopupTests
     public void MovieCreditsOnlyWhenWatched(string video, int coins)
     {
         Environment.SetEnvironmentVariable("VIDEO_AD", video);
+        Open<PurchaseDonePopupHandler>("PurchaseDonePopup", new PDParam(ITEM_TYPE.HAMMER, PD_TYPE.PURCHASE));
         CustomGainPopupHandler gain = Open<CustomGainPopupHandler>("CustomGainPopup");
         Assert.Equal("MOVIE", gain.txtButtonName.text);
         Assert.Equal("50", gain.txtCost.text);
         Host.Press("btnGet");
-        Assert.Null(Scene.TopPopup);
+        // closed once, after counting the coins up
+        Assert.Equal("PurchaseDonePopup", Scene.TopPopup.name);
         Assert.Equal(coins, Wallet.GetItemCount("coin"));
+        Assert.Equal(coins.ToString(), gain.restCoin.text);
+
+        // a scene loaded again makes a new popup, which offers the video too
+        GameObject popup = new GameObject("CustomGainPopup");
+        popup.AddComponent<CustomGainPopupHandler>().OnEnterPopup(null);
+        popup.SetActive(false);
+        Assert.Equal("MOVIE", popup.GetComponent<CustomGainPopupHandler>().txtButtonName.text);
     }
 
     [Theory]

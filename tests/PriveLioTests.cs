@@ -108,6 +108,6 @@ public class PriveLioTests : IDisposable
     public void RpcLogsBrokenJsonWithItsPlace()
     {
         Assert.Null(Rpc.RunRpc(""));
-        Assert.Contains("Line:1  Col:", Output(() => Assert.ThrowsAny<Exception>(() => Rpc.RunRpc("{\"commands\":[{\"rewardid\":"))));
+        Assert.Contains("Line:1  Col:", Output(() => Assert.Null(Rpc.RunRpc("{\"commands\":[{\"rewardid\":"))));
     }
 }

@@ -56,6 +56,7 @@ namespace PriveLio
                 e.GetLineAndColumn(json, out lineNo, out colNo);
 
                 Debug.LogError("JsonDeserializationException : " + e.Message + "  on " + typeof(Data).FullName + ".txt Line:" + lineNo + "  Col:" + colNo);
+                return;
             }
 
             PriveLio.Diagnostics.Debugger.Assert(temp != null);

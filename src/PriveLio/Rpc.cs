@@ -74,6 +74,7 @@ namespace PriveLio
                 int colNo;
                 e.GetLineAndColumn(json, out lineNo, out colNo);
                 Debug.LogError("JsonDeserializationException : " + e.Message + "  on " + typeof(Packet).FullName + ".txt Line:" + lineNo + "  Col:" + colNo);
+                return null;
             }
 
             PriveLio.Diagnostics.Debugger.Assert(packet != null);
