@@ -50,11 +50,11 @@ public class PurchaseDonePopupHandler : MonoBehaviour, IHandlerBase, IPopupWnd
     // when off, count should be removed
     public GameObject itemCountBg;
 
+    public GameObject bgMesh;
+    // SAME IMAGE WITH ITEM.CS
     /// <summary>
     /// Indexed by (int)ITEM_TYPE, so the order must follow that enum; the last entry is empty.
     /// </summary>
-    public GameObject bgMesh;
-    // SAME IMAGE WITH ITEM.CS
     public static string[] SPRITE_NAME = new string[]{
         // MOVE, RAINBOW, JEWELBOMB
         "move", "rainbow", "jewelbomb",
@@ -193,9 +193,6 @@ public class PurchaseDonePopupHandler : MonoBehaviour, IHandlerBase, IPopupWnd
     {
         // play effect
         BMSoundHelper.Play("button_click");
-
-        // get param
-        string popupCommand = item.gameObject.name;
 
         // Every button closes the popup; the button name is not used.
         Scene.ClosePopup();
