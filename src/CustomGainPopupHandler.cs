@@ -160,20 +160,15 @@ public class CustomGainPopupHandler : MonoBehaviour, IHandlerBase, IPopupWnd
 
         ufo.transform.localPosition = UFO_INIT_POS;
 
-        onClicked = false;
         ufo.SetActive(true);
         coinObj.SetActive(true);
 
         IsSceduled = false;
 
         // should determine whether is movie ad
-        bool isMoiveAvail = false;
-        
         // Video takes priority; otherwise LIKE until the "getlike" pref is set, then SHARE from
         // then on.
-        isMoiveAvail = vadInst.IsAvailable();
-
-        if (isMoiveAvail)
+        if (vadInst.IsAvailable())
         {
             Custom_Gain = CUSTOM_GAIN.MOVIE;
         }
@@ -304,7 +299,7 @@ public class CustomGainPopupHandler : MonoBehaviour, IHandlerBase, IPopupWnd
         yield return null;
 
         Vector3 pos1 = ufo.transform.position;
-        Vector3 targetPos = coinObj.gameObject.transform.position;
+        Vector3 targetPos = coinObj.transform.position;
 
         float scale = 1.0f;
 
@@ -342,15 +337,13 @@ public class CustomGainPopupHandler : MonoBehaviour, IHandlerBase, IPopupWnd
 
         BMSoundHelper.Play("coin2");
 
-        int restCoin = Price;
-
         TargetCoin = Wallet.GetItemCount("coin");
 
         StartCoroutine("blink");
         
         // Step per frame for the counter, e.g. 100 coins gives 100/10-5 = 5, and 50 gives 0 which
         // is raised to 5.
-        mul = restCoin / 10 - 5;
+        mul = Price / 10 - 5;
         
         if (mul <= 0)
             mul = 5;

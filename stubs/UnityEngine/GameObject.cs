@@ -25,7 +25,6 @@ namespace UnityEngine
 
         public bool activeSelf { get; private set; } = true;
         public Transform transform { get; } = new Transform();
-        public GameObject gameObject { get { return this; } }
 
         public void SetActive(bool value)
         {
