@@ -202,7 +202,7 @@ public class CustomGainPopupHandler : MonoBehaviour, IHandlerBase, IPopupWnd
         // Waits briefly so the extra message popup opens after this one has appeared.
         if (Custom_Gain == CUSTOM_GAIN.SHARE &&  AccessOption.TodayShareAvailable())
         {
-            Scene.ShowPopup("MessagePopup", AccessOption.GetMessageNC(), delegate(object onClose) { Scene.ClosePopup(); });
+            Scene.ShowPopup("MessagePopup", AccessOption.GetMessageNC(), delegate(object result) { Scene.ClosePopup(); });
         }
     }
 
