@@ -51,6 +51,7 @@ public class PurchaseDonePopupHandler : MonoBehaviour, IHandlerBase, IPopupWnd
     public GameObject itemCountBg;
 
     public GameObject bgMesh;
+
     // SAME IMAGE WITH ITEM.CS
     /// <summary>
     /// Indexed by (int)ITEM_TYPE, so the order must follow that enum; the last entry is empty.
